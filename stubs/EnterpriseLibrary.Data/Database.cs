@@ -42,7 +42,7 @@ namespace Microsoft.Practices.EnterpriseLibrary.Data
 
         public DataSet ExecuteDataSet(DbCommand command)
         {
-            using (DbConnection connection = Open(command))
+            using (Open(command))
             using (DbDataAdapter adapter = factory.CreateDataAdapter())
             {
                 DataSet dataSet = new DataSet();
